@@ -1,0 +1,56 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public class cudovisteS : MonoBehaviour
+{
+    public Transform target;
+    public float pocetnaZ;
+    public int distanca;
+    public int smer;
+
+    public cudovisteS()
+    {
+        distanca = 50;
+        smer = 1;
+    }
+
+    public virtual void Start()
+    {
+        target = GameObject.Find("pepa").transform;
+        // pocetnaZ stores the starting y height, which is the bottom of the bob.
+        pocetnaZ = transform.position.y;
+    }
+
+    public virtual void Update()
+    {
+        if (Mathf.Abs(target.position.z - transform.position.z) < 400f)
+        {
+            // Bobs between the start height and distanca above it at 30 units per second, and smer
+            // flips at each end. A frame can step past a bound once before it reverses.
+            if (smer > 0)
+                if (gameObject.transform.position.y < pocetnaZ + distanca)
+                {
+                    var y = gameObject.transform.position.y + 30f * Time.deltaTime;
+                    var pos = gameObject.transform.position;
+                    pos.y = y;
+                    gameObject.transform.position = pos;
+                }
+                else
+                    smer = -1;
+            else if (smer < 0)
+                if (gameObject.transform.position.y > pocetnaZ)
+                {
+                    var y2 = gameObject.transform.position.y - 30f * Time.deltaTime;
+                    var pos2 = gameObject.transform.position;
+                    pos2.y = y2;
+                    gameObject.transform.position = pos2;
+                }
+                else
+                    smer = 1;
+            // Faces pepa only while in range, so it stops turning once left behind.
+            transform.LookAt(target);
+        }
+    }
+}
