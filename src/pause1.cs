@@ -34,4 +34,9 @@ public partial class pause1 : MonoBehaviour {
 	public void OnMouseDown () {
 		pauseGame();
 	}
+	
+	public void pauseGame () {
+		motor.paused = Time.timeScale > 0;
+		Time.timeScale = motor.paused ? 0 : 1;
+	}
 }

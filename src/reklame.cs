@@ -11,4 +11,12 @@ public class reklame : MonoBehaviour {
 	public void Update () {
 
 	}
+	
+	public void zatraziAd () {
+		AdService.Request();
+	}
+	
+	public void showAd () {
+		AdService.Show();
+	}
 }
