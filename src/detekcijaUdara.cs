@@ -86,7 +86,7 @@ public class detekcijaUdara : MonoBehaviour
         if (entity.CompareTag("novcici"))
         {
             ManagerPlatformer.dodajNovcic();
-            enemy1 = (GameObject)Instantiate(dim1, entity.gameObject.transform.position, Quaternion.identity);
+            var enemy1 = (GameObject)Instantiate(dim1, entity.gameObject.transform.position, Quaternion.identity);
             enemy1.particleSystem.Play();
             entity.gameObject.audio.Play();
             var collectSound = entity.gameObject.audio.clip;
