@@ -69,9 +69,10 @@ public class GameTests
         Assert.True(SmoothLookAt.krenuo);
         Assert.Equal(("easy", false), (Motor.mode, Motor.mrtav));
 
+        SmoothLookAt.krenuo = false;
         Host.Start();
         Play("click playBtn2");
-        Assert.Equal(("hard", false), (Motor.mode, Motor.mrtav));
+        Assert.Equal(("hard", false, true), (Motor.mode, Motor.mrtav, SmoothLookAt.krenuo));
     }
 
     [Fact]
@@ -155,9 +156,10 @@ public class GameTests
         Assert.InRange(Joy.brzina, 30, 31);
         Assert.True(Find("zastita").particleSystem.isPlaying);
         Put("smrt", 30);
-        Play("wait 0.5");
+        Play("wait 3");
         Assert.False(Motor.paused);
-        Play("wait 5.1");
+        Assert.True(ManagerPlatformer.karta);
+        Play("wait 2.6");
         Assert.False(ManagerPlatformer.karta);
         Assert.InRange(Joy.brzina, 10, 11);
         Assert.False(Find("zastita").particleSystem.isPlaying);
