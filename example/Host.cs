@@ -28,6 +28,7 @@ public static class Host
         switch (words[0])
         {
             case "click":
+                // A frame first, so that a scene loaded at the end of the last one has started.
                 Engine.Frame();
                 var button = GameObject.Find(words[1]);
                 if (button == null)
