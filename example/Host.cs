@@ -47,7 +47,7 @@ public static class Host
                 Engine.Frame();
                 break;
             case "key":
-                Event.current = new Event { type = EventType.KeyUp, keyCode = Enum.Parse<KeyCode>(words[1]) };
+                Input.Key(Enum.Parse<KeyCode>(words[1]));
                 Engine.Frame();
                 break;
             case "wait":

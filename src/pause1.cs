@@ -7,7 +7,7 @@ public partial class pause1 : MonoBehaviour {
 		motor= (CharacterMotor)GameObject.Find("pepa").GetComponent(typeof(CharacterMotor));
 	}
 	
-	public void Update () {
+	public void OnGUI () {
 		if(Application.platform == RuntimePlatform.Android){
         Event evt = Event.current;
         switch (evt.type) {

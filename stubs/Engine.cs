@@ -232,7 +232,14 @@ namespace UnityEngine
                 m.RunCoroutines();
             foreach (var c in live.Where(Runs))
                 c.Call("LateUpdate");
-            Event.current = new Event();
+            if (Input.keyUp != null)
+            {
+                Event.current = Input.keyUp;
+                Input.keyUp = null;
+                foreach (var c in live.Where(Runs))
+                    c.Call("OnGUI");
+                Event.current = null;
+            }
             if (Application.loading is int level)
             {
                 Application.loading = null;

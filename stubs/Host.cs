@@ -18,16 +18,19 @@ namespace UnityEngine
         // The host: the pointer goes down, or up, at that point in the next frame.
         public static void Press(Vector3 at) { mousePosition = at; pressed = Time.frameCount + 1; }
         public static void Release(Vector3 at) { mousePosition = at; released = Time.frameCount + 1; }
+        // The host: a key goes up in the next frame, as an event for OnGUI.
+        public static void Key(KeyCode key) => keyUp = new Event { type = EventType.KeyUp, keyCode = key };
+        internal static Event keyUp;
     }
 
     public enum EventType { Ignore, KeyUp, Used }
 
     public enum KeyCode { None, Escape, Home, Menu }
 
-    // The key that the host delivers lasts one frame.
+    // Set only while OnGUI runs.
     public class Event
     {
-        public static Event current = new Event();
+        public static Event current;
         public EventType type;
         public KeyCode keyCode;
         public void Use() => type = EventType.Used;
