@@ -119,11 +119,11 @@ public class joystick : MonoBehaviour {
 				if(!puklaKarta)
 				{
 					if(motor.mode == "easy")
-						brzina+=0.001f;
+						brzina+=0.06f*Time.deltaTime;
 					else
-						brzina+=0.002f;
+						brzina+=0.12f*Time.deltaTime;
 				}
-				distancaInt+=brzina;
+				distancaInt+=brzina*60*Time.deltaTime;
 				ManagerPlatformer.duljina = distancaInt;
 				distanca.guiText.text=Mathf.Round(distancaInt/100).ToString()+" m";
 				motor.inputJump = false;

@@ -200,7 +200,7 @@ namespace UnityEngine
         public static int frameCount;
     }
 
-    // The host's side: the scene's root objects, and one frame of 1/60 s at a time.
+    // The host's side: the scene's root objects, and one frame at a time (1/60 s unless asked).
     public static class Engine
     {
         public static readonly List<GameObject> roots = new();
@@ -209,10 +209,10 @@ namespace UnityEngine
         static IEnumerable<GameObject> Tree(GameObject g) => g.transform.children.ToList().SelectMany(c => Tree(c.gameObject)).Prepend(g);
         public static IEnumerable<GameObject> Active() => All().Where(g => g.activeInHierarchy);
 
-        public static void Frame()
+        public static void Frame(float seconds = 1 / 60f)
         {
             Time.frameCount++;
-            Time.deltaTime = Time.timeScale / 60f;
+            Time.deltaTime = Time.timeScale * seconds;
             Time.time += Time.deltaTime;
             var live = Active().SelectMany(g => g.components).ToList();
             bool Runs(Component c) => c.enabled && c.gameObject.activeInHierarchy && c.gameObject.components.Contains(c);

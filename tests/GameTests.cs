@@ -89,6 +89,12 @@ public class GameTests
         Assert.Equal(Mathf.Round(Joy.distancaInt / 100) + " m", Text("distancaTxt"));
         Assert.InRange(Joy.distancaInt, 800, 1000);
         Assert.Equal(Pepa.transform.position.z + 430, At("nebo").z, 2);
+        // A second at 30 frames a second adds what it adds at 60.
+        var (brzina, distanca) = (Joy.brzina, Joy.distancaInt);
+        for (var i = 0; i < 30; i++)
+            Engine.Frame(1 / 30f);
+        Assert.Equal(0.12f, Joy.brzina - brzina, 3);
+        Assert.InRange(Joy.distancaInt - distanca, 60 * brzina, 60 * Joy.brzina);
     }
 
     [Fact]
