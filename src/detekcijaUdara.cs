@@ -79,7 +79,7 @@ public class detekcijaUdara : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs as a coroutine so a coin's effect can be hidden a second later.
+    /// Runs as a coroutine so a coin's effect can be removed a second later.
     /// </summary>
     public virtual IEnumerator OnTriggerEnter(Collider entity)
     {
@@ -95,7 +95,7 @@ public class detekcijaUdara : MonoBehaviour
             AudioSource.PlayClipAtPoint(collectSound, transform.position);
             entity.gameObject.SetActive(false);
             yield return new WaitForSeconds(1f);
-            enemy1.SetActive(false);
+            Destroy(enemy1);
         }
         else if (entity.CompareTag("portal"))
         {

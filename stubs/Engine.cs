@@ -25,6 +25,13 @@ namespace UnityEngine
         }
 
         public static void Destroy(Component component) => component.gameObject.components.Remove(component);
+
+        // A destroyed object leaves the scene.
+        public static void Destroy(GameObject gameObject)
+        {
+            var parent = gameObject.transform.parent;
+            if (parent == null) Engine.roots.Remove(gameObject); else parent.children.Remove(gameObject.transform);
+        }
     }
 
     public class GameObject : Object

@@ -150,7 +150,7 @@ public class GameTests
         Assert.True(smoke.activeSelf && smoke.particleSystem.isPlaying);
         Assert.Equal("coin", Find("One shot audio").audio.clip.name);
         Play("wait 1");
-        Assert.False(smoke.activeSelf);
+        Assert.DoesNotContain(smoke, Engine.All());
     }
 
     [Fact]
