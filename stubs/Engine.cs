@@ -27,11 +27,7 @@ namespace UnityEngine
         public static void Destroy(Component component) => component.gameObject.components.Remove(component);
 
         // A destroyed object leaves the scene.
-        public static void Destroy(GameObject gameObject)
-        {
-            var parent = gameObject.transform.parent;
-            if (parent == null) Engine.roots.Remove(gameObject); else parent.children.Remove(gameObject.transform);
-        }
+        public static void Destroy(GameObject gameObject) => gameObject.transform.Detach();
     }
 
     public class GameObject : Object
@@ -174,10 +170,16 @@ namespace UnityEngine
             get => parentTransform;
             set
             {
-                if (parentTransform == null) Engine.roots.Remove(gameObject); else parentTransform.children.Remove(this);
+                Detach();
                 parentTransform = value;
                 if (value == null) Engine.roots.Add(gameObject); else value.children.Add(this);
             }
+        }
+
+        // Takes the object out of the scene: off the roots, or off its parent's children.
+        internal void Detach()
+        {
+            if (parentTransform == null) Engine.roots.Remove(gameObject); else parentTransform.children.Remove(this);
         }
 
         public Vector3 position
