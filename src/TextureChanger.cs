@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class TextureChanger : MonoBehaviour
 {
-    public TextureChanger()
-    {
-    }
-
     public virtual void Start()
     {
         // Needs a Material named RoadMat under a Resources folder. The 'as' cast gives null for

@@ -6,10 +6,6 @@ public class aktivacija : MonoBehaviour
 {
     public GameObject target;
 
-    public aktivacija()
-    {
-    }
-
     public virtual void Start()
     {
     }

@@ -6,10 +6,6 @@ public class bubaKretanje : MonoBehaviour
 {
     public Transform target;
 
-    public bubaKretanje()
-    {
-    }
-
     public virtual void Start()
     {
         target = GameObject.Find("pepa").transform;

@@ -14,10 +14,6 @@ public class detekcijaUdara : MonoBehaviour
     public bool spremna;
     public GameObject enemy1;
 
-    public detekcijaUdara()
-    {
-    }
-
     public virtual void Start()
     {
         spremna = false;
