@@ -34,6 +34,6 @@ public class Lighting : MonoBehaviour
     public virtual void Update()
     {
         if (lightPower.intensity > 0f && lightPower.enabled)
-            lightPower.intensity = lightPower.intensity - lighting * Time.deltaTime;
+            lightPower.intensity -= lighting * Time.deltaTime;
     }
 }

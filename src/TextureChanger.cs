@@ -8,8 +8,7 @@ public class TextureChanger : MonoBehaviour
     {
         // Needs a Material named RoadMat under a Resources folder. The 'as' cast gives null for
         // anything else.
-        var mat = Resources.Load("RoadMat") as Material;
-        renderer.material = mat;
+        renderer.material = Resources.Load("RoadMat") as Material;
     }
 
     public virtual void Update()

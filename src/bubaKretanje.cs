@@ -17,9 +17,8 @@ public class bubaKretanje : MonoBehaviour
         // along z.
         if (Mathf.Abs(target.position.z - transform.position.z) < 400f)
         {
-            var z = transform.position.z - Time.deltaTime * 50f;
             var pos = transform.position;
-            pos.z = z;
+            pos.z -= Time.deltaTime * 50f;
             transform.position = pos;
         }
     }

@@ -31,9 +31,8 @@ public class cudovisteS : MonoBehaviour
             if (smer > 0)
                 if (gameObject.transform.position.y < pocetnaZ + distanca)
                 {
-                    var y = gameObject.transform.position.y + 30f * Time.deltaTime;
                     var pos = gameObject.transform.position;
-                    pos.y = y;
+                    pos.y += 30f * Time.deltaTime;
                     gameObject.transform.position = pos;
                 }
                 else
@@ -41,10 +40,9 @@ public class cudovisteS : MonoBehaviour
             else if (smer < 0)
                 if (gameObject.transform.position.y > pocetnaZ)
                 {
-                    var y2 = gameObject.transform.position.y - 30f * Time.deltaTime;
-                    var pos2 = gameObject.transform.position;
-                    pos2.y = y2;
-                    gameObject.transform.position = pos2;
+                    var pos = gameObject.transform.position;
+                    pos.y -= 30f * Time.deltaTime;
+                    gameObject.transform.position = pos;
                 }
                 else
                     smer = 1;

@@ -48,7 +48,7 @@ public class detekcijaUdara : MonoBehaviour
             // duljina divided by 100 gives metres. For example, 12345 shows as 123 m.
             krajnjiSkor = (int)Mathf.Round(ManagerPlatformer.duljina / 100);
             pokazaoSkor = true;
-            GameObject.Find("finalscore").guiText.text = Convert.ToString(krajnjiSkor) + " m";
+            GameObject.Find("finalscore").guiText.text = krajnjiSkor + " m";
             // proveriHS runs before zabeleziSkor stores this score, so keep the check ahead of the
             // store.
             if (ManagerPlatformer.proveriHS())
@@ -64,11 +64,10 @@ public class detekcijaUdara : MonoBehaviour
     public virtual void Update()
     {
         // Below y = -30 the runner snaps back to y = 0, and x and z keep their values.
-        if (!(transform.position.y >= -30f))
+        if (transform.position.y < -30f)
         {
-            var y = 0;
             var pos = transform.position;
-            pos.y = y;
+            pos.y = 0;
             transform.position = pos;
         }
     }
@@ -84,10 +83,9 @@ public class detekcijaUdara : MonoBehaviour
             var enemy1 = (GameObject)Instantiate(dim1, entity.gameObject.transform.position, Quaternion.identity);
             enemy1.particleSystem.Play();
             entity.gameObject.audio.Play();
-            var collectSound = entity.gameObject.audio.clip;
             // PlayClipAtPoint plays on its own temporary source, so the sound goes on after the
             // coin is deactivated.
-            AudioSource.PlayClipAtPoint(collectSound, transform.position);
+            AudioSource.PlayClipAtPoint(entity.gameObject.audio.clip, transform.position);
             entity.gameObject.SetActive(false);
             yield return new WaitForSeconds(1f);
             Destroy(enemy1);
@@ -129,9 +127,8 @@ public class detekcijaUdara : MonoBehaviour
             }
             else
             {
-                var y = 5;
-                Vector3 pos = transform.position;
-                pos.y = y;
+                var pos = transform.position;
+                pos.y = 5;
                 transform.position = pos;
             }
         }

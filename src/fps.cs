@@ -17,7 +17,7 @@ public class fps : MonoBehaviour
     public virtual void Start()
     {
         // Without a GUIText there is nothing to write to, so the component disables itself.
-        if (!(bool)guiText)
+        if (!guiText)
         {
             print("FramesPerSecond needs a GUIText component!");
             enabled = false;
@@ -36,9 +36,9 @@ public class fps : MonoBehaviour
         accum += Time.timeScale / Time.deltaTime;
         frames++;
         // Refreshes the readout every updateInterval seconds, then resets the sums.
-        if (!(timeleft > 0f))
+        if (timeleft <= 0f)
         {
-            guiText.text = string.Empty + (accum / frames).ToString("f2");
+            guiText.text = (accum / frames).ToString("f2");
             timeleft = updateInterval;
             accum = 0f;
             frames = 0;

@@ -43,14 +43,13 @@ public class generateLevel : MonoBehaviour
         Instantiate(elementStart, new Vector3(65.2f, 16.83f, 0f), Quaternion.identity);
         for (var i = 1; i < brojElemenata; i++)
         {
-            // The integer Range excludes its upper bound, so rnd is 2 to 20, which selects
+            // The integer Range excludes its upper bound, so num is 2 to 20, which selects
             // element1 to element19.
-            var rnd = UnityEngine.Random.Range(2, 21);
+            var num = UnityEngine.Random.Range(2, 21);
             // Every even index becomes elementPrazan, so random sections alternate with empty
             // ones.
             if (i % 2 == 0)
-                rnd = 0;
-            int num = rnd;
+                num = 0;
             if (num == 0) Instantiate(elementPrazan, new Vector3(65.2f, 16.83f, i * 400), Quaternion.identity);
             else if (num == 1) Instantiate(elementStart, new Vector3(65.2f, 16.83f, i * 400), Quaternion.identity);
             else if (num == 2) Instantiate(element1, new Vector3(65.2f, 16.83f, i * 400), Quaternion.identity);
@@ -102,20 +101,18 @@ public class generateLevel : MonoBehaviour
     {
         ocistiStare();
         // Plane moves dodavanje * 400 along z. For example, dodavanje 10 moves it 4000.
-        var newZ = GameObject.Find("Plane").transform.position.z + dodavanje * 400;
-        Vector3 pos = GameObject.Find("Plane").transform.position;
-        pos.z = newZ;
+        var pos = GameObject.Find("Plane").transform.position;
+        pos.z += dodavanje * 400;
         GameObject.Find("Plane").transform.position = pos;
         brojElemenata += dodavanje;
         // Starts at brojac + 1 because index brojac already holds the previous final section. With
         // dodavanje 10, the second batch fills 11 to 19 and puts its final section at z 8000.
         for (var i = brojac + 1; i < brojElemenata; i++)
         {
-            var rnd = UnityEngine.Random.Range(2, 21);
+            var num = UnityEngine.Random.Range(2, 21);
             // i runs over global indices, so the even/odd alternation carries on across batches.
             if (i % 2 == 0)
-                rnd = 0;
-            int num = rnd;
+                num = 0;
             if (num == 0) Instantiate(elementPrazan, new Vector3(65.2f, 16.83f, i * 400), Quaternion.identity);
             else if (num == 1) Instantiate(elementStart, new Vector3(65.2f, 16.83f, i * 400), Quaternion.identity);
             else if (num == 2) Instantiate(element1, new Vector3(65.2f, 16.83f, i * 400), Quaternion.identity);

@@ -222,9 +222,8 @@ public class joystick : MonoBehaviour {
 			{
 				lik.animation.Play("ustaje");
 				lik.animation["ustaje"].speed=4*(brzina/10);
-				var y = 0;
 				var translacija = transform.position;
-				translacija.y=y;
+				translacija.y=0;
 				transform.position=translacija;
 				controller.height =18;
 			}

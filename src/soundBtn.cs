@@ -4,8 +4,7 @@ using UnityEngine;
 public class soundBtn : MonoBehaviour {
 
 	public void Start () {
-		var testz = true;
-		if(ManagerPlatformer.zvuk==testz)
+		if(ManagerPlatformer.zvuk)
 			gameObject.guiTexture.texture=(Texture)Resources.Load("buttonSound");
 		else
 			gameObject.guiTexture.texture=(Texture)Resources.Load("buttonSoundOff");
@@ -15,8 +14,7 @@ public class soundBtn : MonoBehaviour {
 	}
 	
 	public void OnMouseDown(){
-		var testz = true;
-		if(ManagerPlatformer.zvuk==testz)
+		if(ManagerPlatformer.zvuk)
 		{
 			AudioListener.volume=0;
 			ManagerPlatformer.zvuk=false;
