@@ -5,7 +5,7 @@ using UnityEngine;
 public class cudovisteS : MonoBehaviour
 {
     public Transform target;
-    public float pocetnaZ;
+    public float pocetnaY;
     public int distanca;
     public int smer;
 
@@ -18,8 +18,8 @@ public class cudovisteS : MonoBehaviour
     public virtual void Start()
     {
         target = GameObject.Find("pepa").transform;
-        // pocetnaZ stores the starting y height, which is the bottom of the bob.
-        pocetnaZ = transform.position.y;
+        // The starting height is the bottom of the bob.
+        pocetnaY = transform.position.y;
     }
 
     public virtual void Update()
@@ -29,7 +29,7 @@ public class cudovisteS : MonoBehaviour
             // Bobs between the start height and distanca above it at 30 units per second, and smer
             // flips at each end. A frame can step past a bound once before it reverses.
             if (smer > 0)
-                if (gameObject.transform.position.y < pocetnaZ + distanca)
+                if (gameObject.transform.position.y < pocetnaY + distanca)
                 {
                     var pos = gameObject.transform.position;
                     pos.y += 30f * Time.deltaTime;
@@ -38,7 +38,7 @@ public class cudovisteS : MonoBehaviour
                 else
                     smer = -1;
             else if (smer < 0)
-                if (gameObject.transform.position.y > pocetnaZ)
+                if (gameObject.transform.position.y > pocetnaY)
                 {
                     var pos = gameObject.transform.position;
                     pos.y -= 30f * Time.deltaTime;

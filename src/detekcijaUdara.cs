@@ -80,15 +80,15 @@ public class detekcijaUdara : MonoBehaviour
         if (entity.CompareTag("novcici"))
         {
             ManagerPlatformer.dodajNovcic();
-            var enemy1 = (GameObject)Instantiate(dim1, entity.gameObject.transform.position, Quaternion.identity);
-            enemy1.particleSystem.Play();
+            var dim1C = (GameObject)Instantiate(dim1, entity.gameObject.transform.position, Quaternion.identity);
+            dim1C.particleSystem.Play();
             entity.gameObject.audio.Play();
             // PlayClipAtPoint plays on its own temporary source, so the sound goes on after the
             // coin is deactivated.
             AudioSource.PlayClipAtPoint(entity.gameObject.audio.clip, transform.position);
             entity.gameObject.SetActive(false);
             yield return new WaitForSeconds(1f);
-            Destroy(enemy1);
+            Destroy(dim1C);
         }
         else if (entity.CompareTag("portal"))
         {

@@ -2,14 +2,14 @@ using UnityEngine;
 
 [System.Serializable]
 public class resize2 : MonoBehaviour {
-     private GUIText myGUITexture;
+     private GUIText myGUIText;
      public void Awake () {
-     myGUITexture = (GUIText)gameObject.GetComponent("GUIText");
+     myGUIText = (GUIText)gameObject.GetComponent("GUIText");
      }
 
      public void Start () {
  	 float scrWidth = Screen.width;
  	 float scaler = scrWidth / 760;
- 	 myGUITexture.fontSize= (int)(myGUITexture.fontSize*scaler);                                    
+ 	 myGUIText.fontSize= (int)(myGUIText.fontSize*scaler);                                    
      }
 }
