@@ -12,7 +12,6 @@ public class detekcijaUdara : MonoBehaviour
     public bool pokazaoSkor;
     public int krajnjiSkor;
     public bool spremna;
-    public GameObject enemy1;
 
     public virtual void Start()
     {
